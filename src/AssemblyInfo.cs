@@ -1,0 +1,7 @@
+namespace DeepL.Views.Registry
+{
+    internal class AssemblyInfo
+    {
+
+    }
+}
