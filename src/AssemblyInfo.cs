@@ -1,3 +1,5 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Registry.Tests")]
+
 namespace DeepL.Views.Registry
 {
     internal class AssemblyInfo
