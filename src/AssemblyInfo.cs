@@ -1,4 +1,5 @@
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Registry.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Registry.Example")]
 
 namespace DeepL.Views.Registry
 {
