@@ -48,11 +48,12 @@ namespace DeepL.Views.Registry
         }
 
         /// <summary>
-        /// Drops the cached wrapper without closing it, so the next open call reopens the key.
+        /// Closes and drops the cached wrapper, so the next open call reopens the key.
         /// </summary>
         public void DeleteKey()
         {
             Constants.SpaceRegistryKeys[this.RegistrySpace].DeleteSubKeyTree(this.Name);
+            this.key?.Close();
             this.key = null;
         }
 

@@ -107,10 +107,12 @@ namespace Registry.Tests
         public void DeleteKeyRemovesTheKeyWithItsSubkeys()
         {
             var info = this.registry.Get(this.name);
-            info.CreateOrOpenKey().CreateSubKey("Child").SetValue("Language", "DE");
+            var key = info.CreateOrOpenKey();
+            key.CreateSubKey("Child").SetValue("Language", "DE");
 
             info.DeleteKey();
 
+            Assert.Throws<ObjectDisposedException>(() => key.GetValue("Language"));
             Assert.Null(info.OpenKey());
             Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(this.name + "\\Child"));
         }
